@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// The one instance of T, made on first use on a new GameObject named after T.
+/// </summary>
+public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
+{
+    private static T instance;
+
+    public static T singleton
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new GameObject(typeof(T).Name).AddComponent<T>();
+            }
+            return instance;
+        }
+    }
+}
