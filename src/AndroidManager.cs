@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// Bridge to the phone's GDT ad SDK. Each callback, which may be null, gets whether the ad was

@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// Reward ads through the phone's other ad SDK. The callback, which may be null, gets whether the
