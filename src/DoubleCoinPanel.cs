@@ -139,6 +139,8 @@ public class DoubleCoinPanel : MonoBehaviour
 
         // Runs for any mType, including ones that pay nothing.
         AndroidManager.singleton.closeGDTNativeAd();
+        CancelInvoke("showCloseBtn");
+        closeBtn2.gameObject.SetActive(false);
         gameObject.SetActive(false);
     }
 

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
-public class LogManager : Singleton<DataManager> {
+public class LogManager : Singleton<LogManager> {
 	private bool openLog = true;
 
     /// <summary>
