@@ -32,11 +32,11 @@ public class RedPacketManager : MonoBehaviour
         if (randomNum <= 3)
         {
             //触发视频广告
-            Singleton<AndroidManager>.singleton.showGDTRewardAd(todonothing);
+            AndroidManager.singleton.showGDTRewardAd(todonothing);
         }
         else
         {
-            Singleton<BlessAwardManager>.singleton.ShowRewardAd(todonothing);
+            BlessAwardManager.singleton.ShowRewardAd(todonothing);
         }
     }
 
