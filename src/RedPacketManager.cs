@@ -55,16 +55,16 @@ public class RedPacketManager : MonoBehaviour
         redPacket.transform.localPosition = new Vector3(randomX, 667f, 1f);
         redPacket.transform.localScale = new Vector3(1f, 1f, 1f);
 
-        float heigth = 1334f;
-        Sequence tag = DOTween.Sequence();
+        float height = 1334f;
+        Sequence sequence = DOTween.Sequence();
         // DOMove works in world space, so the local spawn point is scaled by 0.01: a start y of
         // 667 targets 6.67 - 13.34 = -6.67.
-        Vector2 toPosition = new Vector2(redPacket.transform.localPosition.x * 0.01f, redPacket.transform.localPosition.y * 0.01f - heigth * 0.01f);
+        Vector2 toPosition = new Vector2(redPacket.transform.localPosition.x * 0.01f, redPacket.transform.localPosition.y * 0.01f - height * 0.01f);
         Tweener tweener1 = redPacket.transform.DOMove(toPosition, 5f);
 
-        tag.Append(tweener1);
+        sequence.Append(tweener1);
         //动画结束后删除红包
-        tag.AppendCallback(() =>
+        sequence.AppendCallback(() =>
         {
             Destroy(redPacket);
         });
