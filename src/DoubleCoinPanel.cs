@@ -123,14 +123,14 @@ public class DoubleCoinPanel : MonoBehaviour
         }
         else if (mType == 2)
         {
-            BigInteger pCurCoins = DataManager.singleton.getBlessValue();
+            BigInteger pCurBless = DataManager.singleton.getBlessValue();
             if (coinsDouble)
             {
-                DataManager.singleton.setBlessValue(pCurCoins + gold * 2);
+                DataManager.singleton.setBlessValue(pCurBless + gold * 2);
             }
             else
             {
-                DataManager.singleton.setBlessValue(pCurCoins + gold);
+                DataManager.singleton.setBlessValue(pCurBless + gold);
             }
 
             GameBg.Instance.changeBlessValue();
@@ -161,9 +161,9 @@ public class DoubleCoinPanel : MonoBehaviour
 
             // Rounded to two decimals, then printed without padding: gold 15000 gives 1.5 and
             // shows "¥1.5元".
-            float msinaDou = gold / 10000f;
-            msinaDou = (float) System.Math.Round(msinaDou * 100) / 100;
-            cashText.text = "¥" + msinaDou + "元";
+            float cash = gold / 10000f;
+            cash = (float) System.Math.Round(cash * 100) / 100;
+            cashText.text = "¥" + cash + "元";
 
             desText1.text = string.Format("+{0}≈",
                 BigIntToShortHelper.BigToShortString(pCurCoins, string.Empty,
@@ -213,8 +213,8 @@ public class DoubleCoinPanel : MonoBehaviour
         }
         else
         {
-            BigInteger pCurCoins = DataManager.singleton.getBlessValue();
-            DataManager.singleton.setBlessValue(pCurCoins + gold);
+            BigInteger pCurBless = DataManager.singleton.getBlessValue();
+            DataManager.singleton.setBlessValue(pCurBless + gold);
             GameBg.Instance.changeBlessValue();
             GameBg.Instance.freshTaskPanel();
         }
