@@ -6,10 +6,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job, through the scene that the example loads and the engine's frames.</summary>
-public class JobTests
+/// <summary>Each part of the game, through the scene that the example loads and the engine's frames.</summary>
+public class SceneTests
 {
-    public JobTests()
+    public SceneTests()
     {
         PlayerPrefs.DeleteAll();
         Scene.Load();
